@@ -95,7 +95,10 @@ public class MainMenuUI : MonoBehaviour {
 		
 		mainmenu.SetActive (true);
 		levels.SetActive (false);
+		if (Preferences.Instance.RemoveAds == 0)
+		{
 	ConsoliAds.Instance.ShowInterstitial(0);
+		}
 	}
 	public void  NoExit (){
 		exit.SetActive (false);
