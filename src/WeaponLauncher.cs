@@ -9,7 +9,6 @@ public class WeaponLauncher : MonoBehaviour {
 	public GameObject projectile;
 	public bool isMissile;
 	public float fireDelay = 0.1f;
-	public ParticleSystem[] muzzles;
 	float nextFireTime;
 
 	public void Shoot(){
@@ -21,10 +20,6 @@ public class WeaponLauncher : MonoBehaviour {
 			GlobalGameState.c_missileCount--;
 		}else{
 			GlobalGameState.c_bulletCount--;
-		}
-		// PlayerControl turns these off again when the fire button is let go.
-		foreach(ParticleSystem muzzle in muzzles){
-			muzzle.enableEmission = true;
 		}
 		Instantiate(projectile, transform.position, transform.rotation);
 	}

@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, which can't run here and is not rebuilt: the objects and components
-// that the scripts use, and a small player loop that the host and the tests drive.
+// Stand-in for the Unity engine (not rebuilt): objects and components, and a small player loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -21,10 +20,7 @@ namespace UnityEngine
 			return copy;
 		}
 
-		public static void Destroy(Object obj)
-		{
-			Engine.doomed.Add((GameObject)obj);
-		}
+		public static void Destroy(Object obj) { Engine.doomed.Add((GameObject)obj); }
 	}
 
 	public class GameObject : Object
@@ -56,15 +52,9 @@ namespace UnityEngine
 			return component;
 		}
 
-		public T GetComponent<T>()
-		{
-			return components.OfType<T>().FirstOrDefault();
-		}
+		public T GetComponent<T>() { return components.OfType<T>().FirstOrDefault(); }
 
-		public void SetActive(bool value)
-		{
-			activeSelf = value;
-		}
+		public void SetActive(bool value) { activeSelf = value; }
 
 		/// <summary>An active object by name, or by a path such as "Player/weapon/Bullet".</summary>
 		public static GameObject Find(string name)
@@ -84,10 +74,7 @@ namespace UnityEngine
 
 		public Transform transform { get { return gameObject.transform; } }
 
-		public T GetComponent<T>()
-		{
-			return gameObject.GetComponent<T>();
-		}
+		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
 	}
 
 	public class Transform : Component
@@ -114,21 +101,11 @@ namespace UnityEngine
 	{
 		internal bool awoken, started;
 
-		public void StartCoroutine(IEnumerator routine)
-		{
-			Engine.StartCoroutine(this, routine);
-		}
-
-		public static void print(object message)
-		{
-			Debug.Log(message);
-		}
+		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+		public static void print(object message) { Debug.Log(message); }
 	}
 
-	/// <summary>
-	/// The player loop. A scene name maps to the builder that the host registers; a frame is 0.02 s of
-	/// game time times Time.timeScale. Message methods are found by name, private ones too.
-	/// </summary>
+	/// <summary>The player loop: scenes by the builders the host registers; frames of 0.02 s times timeScale.</summary>
 	public static class Engine
 	{
 		public static readonly List<GameObject> objects = new List<GameObject>();
@@ -144,10 +121,7 @@ namespace UnityEngine
 			public float wait;
 		}
 
-		public static void Register(string scene, Action build)
-		{
-			scenes[scene] = build;
-		}
+		public static void Register(string scene, Action build) { scenes[scene] = build; }
 
 		public static void Step()
 		{
@@ -165,9 +139,9 @@ namespace UnityEngine
 				b.awoken = true;
 				Send(b, "Awake");
 			}
-			foreach (MonoBehaviour b in Live().ToList())
+			foreach (MonoBehaviour b in Live().Where(b => !b.started).ToList())
 			{
-				if (!b.started && b.enabled && b.gameObject.activeInHierarchy)
+				if (b.enabled && b.gameObject.activeInHierarchy)
 				{
 					b.started = true;
 					Send(b, "Start");
@@ -178,17 +152,20 @@ namespace UnityEngine
 			Each("Update");
 			foreach (Routine r in routines.ToList())
 			{
-				if (objects.Contains(r.owner.gameObject) && r.owner.gameObject.activeInHierarchy && (r.wait -= Time.deltaTime) <= 0 && !Advance(r))
+				if (r.owner.gameObject.activeInHierarchy && (r.wait -= Time.deltaTime) <= 0 && !Advance(r))
 					routines.Remove(r);
 			}
 			Each("LateUpdate");
-			objects.RemoveAll(o => doomed.Any(d => Within(o, d)));
+			foreach (GameObject o in doomed)
+			{
+				o.activeSelf = false;
+				objects.Remove(o);
+			}
 			doomed.Clear();
 			Input.EndFrame();
 			Time.time += Time.deltaTime;
 		}
 
-		/// <summary>OTHER collides with TARGET: OnCollisionEnter on TARGET's behaviours.</summary>
 		public static void Collide(GameObject target, GameObject other)
 		{
 			foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
@@ -198,11 +175,6 @@ namespace UnityEngine
 		public static string Path(GameObject o)
 		{
 			return o.transform.parent == null ? o.name : Path(o.transform.parent.gameObject) + "/" + o.name;
-		}
-
-		static bool Within(GameObject o, GameObject ancestor)
-		{
-			return o == ancestor || (o.transform.parent != null && Within(o.transform.parent.gameObject, ancestor));
 		}
 
 		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator body)

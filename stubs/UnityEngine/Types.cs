@@ -1,5 +1,4 @@
-// Stand-in for the Unity engine, which can't run here and is not rebuilt: values, input, time, saved
-// preferences and the plain components that the scripts use.
+// Stand-in for the Unity engine (not rebuilt): values, input, time, saved preferences, plain components.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -12,27 +11,15 @@ namespace UnityEngine
 	{
 		public float x, y, z;
 
-		public Vector3(float x, float y, float z)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-		}
+		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 
 		public static Vector3 zero { get { return new Vector3(); } }
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 
-		public static Vector3 Lerp(Vector3 a, Vector3 b, float t)
-		{
-			return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t));
-		}
-
-		public override string ToString()
-		{
-			return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z);
-		}
+		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { return new Vector3(Mathf.Lerp(a.x, b.x, t), Mathf.Lerp(a.y, b.y, t), Mathf.Lerp(a.z, b.z, t)); }
+		public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	/// <summary>Holds the euler angles themselves: the scripts only build, blend and read them.</summary>
@@ -42,10 +29,7 @@ namespace UnityEngine
 
 		public static Quaternion Euler(Vector3 euler) { return new Quaternion { eulerAngles = euler }; }
 
-		public static Quaternion Lerp(Quaternion a, Quaternion b, float t)
-		{
-			return Euler(Vector3.Lerp(a.eulerAngles, b.eulerAngles, t));
-		}
+		public static Quaternion Lerp(Quaternion a, Quaternion b, float t) { return Euler(Vector3.Lerp(a.eulerAngles, b.eulerAngles, t)); }
 	}
 
 	public static class Mathf
@@ -79,12 +63,7 @@ namespace UnityEngine
 		public static bool GetKeyDown(KeyCode key) { return down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return up.Contains(key); }
 
-		public static float GetAxis(string axisName)
-		{
-			float value;
-			axes.TryGetValue(axisName, out value);
-			return value;
-		}
+		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float value) ? value : 0; }
 
 		public static void SetKey(KeyCode key, bool pressed)
 		{
@@ -92,11 +71,7 @@ namespace UnityEngine
 				(pressed ? down : up).Add(key);
 		}
 
-		internal static void EndFrame()
-		{
-			down.Clear();
-			up.Clear();
-		}
+		internal static void EndFrame() { down.Clear(); up.Clear(); }
 	}
 
 	public static class Application
@@ -113,23 +88,9 @@ namespace UnityEngine
 	public static class PlayerPrefs
 	{
 		const string file = "PlayerPrefs.txt";
-		static Dictionary<string, int> values;
+		static readonly Dictionary<string, int> Values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
 
-		static Dictionary<string, int> Values
-		{
-			get
-			{
-				if (values == null)
-					values = File.Exists(file) ? File.ReadAllLines(file).Select(l => l.Split('=')).ToDictionary(p => p[0], p => int.Parse(p[1])) : new Dictionary<string, int>();
-				return values;
-			}
-		}
-
-		public static int GetInt(string key, int defaultValue)
-		{
-			int value;
-			return Values.TryGetValue(key, out value) ? value : defaultValue;
-		}
+		public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out int value) ? value : defaultValue; }
 
 		public static void SetInt(string key, int value) { Values[key] = value; }
 		public static void DeleteAll() { Values.Clear(); }
@@ -145,22 +106,14 @@ namespace UnityEngine
 
 	public static class Handheld
 	{
-		public static AndroidActivityIndicatorStyle style;
 		public static bool spinning;
 
-		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle value) { style = value; }
+		public static void SetActivityIndicatorStyle(AndroidActivityIndicatorStyle style) { }
 		public static void StartActivityIndicator() { spinning = true; }
 	}
 
-	public static class AudioListener
-	{
-		public static bool pause;
-	}
-
-	public static class RenderSettings
-	{
-		public static Material skybox;
-	}
+	public static class AudioListener { public static bool pause; }
+	public static class RenderSettings { public static Material skybox; }
 
 	public class WaitForSeconds
 	{
@@ -169,17 +122,14 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public class Collision
-	{
-		public GameObject gameObject;
-	}
+	public class Collision { public GameObject gameObject; }
 
 	public struct RaycastHit { }
 	public class AudioClip : Object { }
 	public class Material : Object { }
 	public class Sprite : Object { }
 	public class Light : Behaviour { }
-	public class GUIText : Behaviour { public string text; }
+	public class GUIText : Behaviour { }
 
 	public class Camera : Behaviour
 	{
@@ -209,16 +159,8 @@ namespace UnityEngine
 		public void AddRelativeForce(float x, float y, float z) { force += new Vector3(x, y, z); }
 	}
 
-	public class ParticleEmitter : Component
-	{
-		public bool emit;
-		public float minEmission, maxEmission;
-	}
-
-	public class ParticleSystem : Component
-	{
-		public bool enableEmission;
-	}
+	public class ParticleEmitter : Component { public bool emit; public float minEmission, maxEmission; }
+	public class ParticleSystem : Component { public bool enableEmission; }
 }
 
 namespace UnityEngine.UI
