@@ -56,7 +56,7 @@ public static class Host
 				case "release":
 					if (Enum.TryParse(w[1], out KeyCode key))
 						Input.SetKey(key, w[0] == "press");
-					else if (fireButtons.ContainsKey(w[1]) && Find(w[1]) != null)
+					else if (fireButtons.ContainsKey(w[1]) && GameObject.Find(w[1]) != null)
 						fireButtons[w[1]](w[0] == "press");
 					else
 						return "no key or fire button " + w[1] + "\n";
