@@ -22,6 +22,7 @@ public class GameManager : MonoBehaviour
 	private int _totalEnemies;
 	public AudioClip explosionClip;
 	bool flagOnceGameComplete;
+	IEnumerator pauseRoutine;
 
 	public int TotalEnemies
 	{
@@ -80,7 +81,7 @@ public class GameManager : MonoBehaviour
 		}
 
 		// The flag keeps the completion steps to a single run while TotalEnemies stays at 0.
-		if (TotalEnemies <= 0 && !flagOnceGameComplete)
+		if (TotalEnemies <= 0 && !flagOnceGameComplete && !ispause)
 		{
 			if (Preferences.Instance.Level == 6)
 			{
@@ -149,12 +150,14 @@ public class GameManager : MonoBehaviour
 			animatorCanvas.Play("PauseAnim");
 			Player.GetComponent<RadarSystem>().enabled = false;
 			Player.GetComponent<Indicator>().enabled = false;
-			StartCoroutine(LateGamePause(1.5f));
+			StartCoroutine(pauseRoutine = LateGamePause(1.5f));
 		}
 	}
 
 	public void Continue()
 	{
+		if (pauseRoutine != null)
+			StopCoroutine(pauseRoutine);
 		ispause = false;
 		Time.timeScale = 1;
 		AudioListener.pause = false;

@@ -199,11 +199,12 @@ public class JobTests : GameTest
 		Play(1);
 		Run("press btnBullet", "wait 6.5", "release btnBullet", "press btnMissile", "wait 3.5");
 		Assert.Equal(0, c_bulletCount + c_missileCount);
+		DestroyBothEnemies();
 		Run("wait 2");
 		AudioSource sound = Find("Main Camera").GetComponent<AudioSource>();
 		Assert.True(Anim() == "GameOverAnim" && sound.isPlaying && sound.clip.name == "explosion" && !Frozen());
 		Run("wait 2");
-		Assert.True(Frozen() && Ads.interstitials.Last() == 3);
+		Assert.True(Frozen() && Ads.interstitials.Last() == 3 && Prefs.LevelUnlock == 1);
 	}
 
 	[Fact]
@@ -225,6 +226,8 @@ public class JobTests : GameTest
 		Assert.True(Anim() == "PauseAnim" && Frozen() && !On<Indicator>("Player"));
 		Run("click Continue");
 		Assert.True(Anim() == "PauseOutAnim" && Time.timeScale == 1 && !AudioListener.pause && On<RadarSystem>("Player") && On<Indicator>("Player"));
+		Run("click Pause", "click Continue", "wait 1.6");
+		Assert.False(Frozen());
 		GameObject player = Find("Player");
 		Run("click Retry");
 		Assert.True(Find("Player") != player && Find("Level1") != null);

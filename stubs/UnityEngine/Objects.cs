@@ -102,6 +102,7 @@ namespace UnityEngine
 		internal bool awoken, started;
 
 		public void StartCoroutine(IEnumerator routine) { Engine.StartCoroutine(this, routine); }
+		public void StopCoroutine(IEnumerator routine) { Engine.StopCoroutine(routine); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 
@@ -183,6 +184,8 @@ namespace UnityEngine
 			if (Advance(r))
 				routines.Add(r);
 		}
+
+		internal static void StopCoroutine(IEnumerator body) { routines.RemoveAll(r => r.body == body); }
 
 		static bool Advance(Routine r)
 		{
