@@ -94,6 +94,14 @@ public class PlayerControl : MonoBehaviour
 
     void Update()
     {
+        if (Input.GetKeyDown(KeyCode.Space))
+        {
+            EnableShootBullet();
+        }
+        else if (Input.GetKeyUp(KeyCode.Space))
+        {
+            DisableShootBullet();
+        }
         // Guns win over missiles; missiles fire only while the gun flag is off.
         if (isShootBullet)
         {
@@ -108,14 +116,6 @@ public class PlayerControl : MonoBehaviour
     }
     void FixedUpdate()
     {
-        if (Input.GetKeyDown(KeyCode.Space))
-        {
-            EnableShootBullet();
-        }
-        else if (Input.GetKeyUp(KeyCode.Space))
-        {
-            DisableShootBullet();
-        }
        
 
 
