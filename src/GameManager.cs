@@ -87,10 +87,9 @@ public class GameManager : MonoBehaviour
 			{
 				GameObject.Find("btnNext").SetActive(false);
 			}
-			int levelTemp = Preferences.Instance.LevelUnlock;
 			// The unlock advances only when the player finishes the highest unlocked level, so
 			// replaying an earlier level unlocks nothing. The count never goes past 6.
-			if (Preferences.Instance.Level == levelTemp && Preferences.Instance.Level < 6)
+			if (Preferences.Instance.Level == Preferences.Instance.LevelUnlock && Preferences.Instance.Level < 6)
 			{
 				Preferences.Instance.LevelUnlock++;
 			}

@@ -12,7 +12,6 @@ public class LevelSelection : MonoBehaviour {
 	
 	// Use this for initialization
 	void  Start (){
-		int i = Preferences.Instance.Score;
 		//for loop for buttons of levels selections
 		for (int j = 0; j<selectionButtons.Count; j++) {
 			// Buttons are zero-based, so with LevelUnlock 3 the buttons 0 to 2 stay clickable and
