@@ -43,7 +43,7 @@ public static class Host
 				case "show":
 					return Show();
 				case "wait":
-					for (int i = (int)Math.Round(Number(w[1]) / 0.02f); i > 0; i--)
+					for (int i = (int)Math.Round(Number(w[1]) / Time.fixedDeltaTime); i > 0; i--)
 						Engine.Step();
 					return "";
 				case "click":

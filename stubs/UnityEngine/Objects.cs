@@ -134,7 +134,7 @@ namespace UnityEngine
 				nextScene = null;
 				scenes[Application.loadedLevelName]();
 			}
-			Time.deltaTime = 0.02f * Time.timeScale;
+			Time.deltaTime = Time.fixedDeltaTime * Time.timeScale;
 			foreach (MonoBehaviour b in Live().Where(b => !b.awoken).ToList())
 			{
 				b.awoken = true;
